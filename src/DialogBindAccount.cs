@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using SDKManager;
 
 public class DialogBindAccount : DialogBase{
     private IEnumerator OnButton(GameObject trigger)

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Constant;
-using Galvitia;
-using Master;
 using SDKManager;
 
 public class DialogPaySelect : DialogBase {

@@ -194,6 +194,17 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
                 yield break;
             }
 
+            //判断关卡解锁状态
+            int currStageNum = Bridge.PlayerData.getCurrentStage();
+            // A locked item is refused before anything is granted or used up.
+            if (itemData.Stage > currStageNum)
+            {
+                string tipContent = MessageResource.Instance.getMessage(1000107);
+                tipContent = MessageResource.Instance.castCtrlCode(tipContent,1,itemData.Stage.ToString());
+                StartCoroutine(UIUtil.AutoInstance.moveTips(tipContent));
+                yield break;
+            }
+
             // The privilege key is optional. Lookup or cast failures are swallowed and unknown
             // values are ignored, so the item still applies.
             try
@@ -230,22 +241,11 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
             }catch{}
             if ((int)coinObj != 0)
             {
-                Constant.PlayerData.addCoin((int)coinObj);
+                Bridge.PlayerData.addCoin((int)coinObj);
             }
             if ((int)jewelsObj != 0)
             {
                 Bridge.PlayerData.setBonusJewel(Bridge.PlayerData.getBonusJewel() + (int)jewelsObj);
-            }
-
-            //判断关卡解锁状态
-            int currStageNum = Bridge.PlayerData.getCurrentStage();
-            // This returns before energy, drop items and the item count change are applied.
-            if (itemData.Stage > currStageNum)
-            {
-                string tipContent = MessageResource.Instance.getMessage(1000107);
-                tipContent = MessageResource.Instance.castCtrlCode(tipContent,1,itemData.Stage.ToString());
-                StartCoroutine(UIUtil.AutoInstance.moveTips(tipContent));
-                yield break;
             }
 
 			

@@ -57,11 +57,12 @@ public class Logger : Singleton<Logger>
     }
 
     /// <summary>
-    /// Calls are removed from builds without UNITY_EDITOR, and the body is empty.
+    /// Calls are removed from builds without UNITY_EDITOR.
     /// </summary>
     [System.Diagnostics.Conditional("UNITY_EDITOR")]
     public static void Log(params object[] args)
     {
+        UnityEngine.Debug.Log(string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray()));
     }
 
     /// <summary>
@@ -77,11 +78,13 @@ public class Logger : Singleton<Logger>
     [System.Diagnostics.Conditional("UNITY_EDITOR")]
     public static void LogWarning(params object[] args)
     {
+        UnityEngine.Debug.LogWarning(string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray()));
     }
 
     [System.Diagnostics.Conditional("UNITY_EDITOR")]
     public static void LogError(params object[] args)
     {
+        UnityEngine.Debug.LogError(string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray()));
     }
 
     /// <summary>

@@ -1,0 +1,4 @@
+public class UserinfoTab
+{
+	public Userinfo[] Userinfos;
+}
