@@ -24,8 +24,6 @@ namespace PreviewLabs
 
 		public static bool GetBool(string key, bool defaultValue) { return get(key, defaultValue); }
 
-		public static void SetBool(string key, bool value) { values_[key] = value; }
-
 		public static DateTime getDateTimeNow() { return DateTime.UtcNow; }
 	}
 }

@@ -107,8 +107,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 
 		public Transform transform { get { return gameObject.transform; } }
-
-		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
 	public class MonoBehaviour : Component

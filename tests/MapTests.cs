@@ -48,7 +48,6 @@ public class MapTests
 	{
 		SaveData.Instance.getGameData().getUserData().itemStageNum_ = 0;
 		Prefs.SetLong(SaveKeys.UserFirstLoginTimeUtc, DateTime.UtcNow.Ticks);
-		Prefs.SetBool(SaveKeys.IsTodayNewbieMissionClear, false);
 		Prefs.SetInt(SaveKeys.NewbieMissionClearCount, 1);
 		Prefs.SetInt(SaveKeys.StageDataClearCountToday, 1);
 		EngineLoop.pass(10);
