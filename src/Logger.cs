@@ -56,13 +56,18 @@ public class Logger : Singleton<Logger>
         }
     }
 
+    private static string join(object[] args)
+    {
+        return string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray());
+    }
+
     /// <summary>
     /// Calls are removed from builds without UNITY_EDITOR.
     /// </summary>
     [System.Diagnostics.Conditional("UNITY_EDITOR")]
     public static void Log(params object[] args)
     {
-        UnityEngine.Debug.Log(string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray()));
+        UnityEngine.Debug.Log(join(args));
     }
 
     /// <summary>
@@ -70,7 +75,7 @@ public class Logger : Singleton<Logger>
     /// </summary>
     public static void ForceLog(params object[] args)
     {
-        string strLog = string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray());
+        string strLog = join(args);
         UnityEngine.Debug.Log(strLog);
         Logger.Instance.WriteLine(strLog);
     }
@@ -78,13 +83,13 @@ public class Logger : Singleton<Logger>
     [System.Diagnostics.Conditional("UNITY_EDITOR")]
     public static void LogWarning(params object[] args)
     {
-        UnityEngine.Debug.LogWarning(string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray()));
+        UnityEngine.Debug.LogWarning(join(args));
     }
 
     [System.Diagnostics.Conditional("UNITY_EDITOR")]
     public static void LogError(params object[] args)
     {
-        UnityEngine.Debug.LogError(string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray()));
+        UnityEngine.Debug.LogError(join(args));
     }
 
     /// <summary>
@@ -92,7 +97,7 @@ public class Logger : Singleton<Logger>
     /// </summary>
     internal static void FatalError(params object[] args)
     {
-        string strLog = "Fatal Error: " + string.Join(", ", args.ToList().ConvertAll(o => o.ToString()).ToArray());
+        string strLog = "Fatal Error: " + join(args);
         Logger.Instance.WriteLine(strLog);
     }
 }

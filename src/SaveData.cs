@@ -12,8 +12,9 @@ public class SaveData : Singleton<SaveData>
 
 	public SaveData()
 	{
-		if (File.Exists(path())) {
-			gameData_.userData_ = JsonMapper.ToObject<SaveUserData>(File.ReadAllText(path()));
+		string file = path();
+		if (File.Exists(file)) {
+			gameData_.userData_ = JsonMapper.ToObject<SaveUserData>(File.ReadAllText(file));
 		}
 	}
 
