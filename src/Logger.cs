@@ -21,7 +21,7 @@ public class Logger : Singleton<Logger>
                 m_sw = new StreamWriter(
                     new FileStream(
                         string.Format("{0}/{1}.log", Application.persistentDataPath, DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss")),
-                        FileMode.OpenOrCreate
+                        FileMode.Append
                     )
                 );
                 m_sw.AutoFlush = true;
@@ -53,6 +53,7 @@ public class Logger : Singleton<Logger>
         if (m_sw != null)
         {
             m_sw.Close();
+            m_sw = null;
         }
     }
 
