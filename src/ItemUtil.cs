@@ -24,9 +24,6 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
 	public delegate IEnumerator OnCallBack(int itemID);
 
 	private ItemDataTable tbl = null;
-	public ItemUtil()
-	{
-	}
 	/// <summary>
 	/// Caches the item table on first use. Every public method calls this before reading tbl.
 	/// </summary>
@@ -65,8 +62,6 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
     public string GetItemEffectString(int id)
     {
 		string str = "获得：";
-        SaveGameData svData = SaveData.Instance.getGameData();
-        SaveUserData userData = svData.getUserData();
 		GetTable();
 
 		ItemInfo.ItemData itemData = tbl.getItemInfo(id);
@@ -101,9 +96,9 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
             JsonData itemListObj = json["dropItemList"];
             for (int i = 0; i < itemListObj.Count; ++i)
             {
-                JsonData itemData2 = itemListObj[i];
-				int itemID = (int)itemData2["itemID"];
-				int num = (int)itemData2["num"];
+                JsonData dropItemObj = itemListObj[i];
+				int itemID = (int)dropItemObj["itemID"];
+				int num = (int)dropItemObj["num"];
 				ItemInfo.ItemData item = tbl.getItemInfo(itemID);
 				// Each drop appends its name and count, so item num 3 shows as "Name x3".
 				str += "[eb6100]"+item.Name +"[-]x" + num + "  ";
@@ -145,13 +140,13 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
 					// The slot is created before the null check, so a break leaves this slot at ID
 					// 0 and later slots null.
 					itemeffect.items[i] = new ItemEffect.ItemData();
-	                JsonData itemData2 = itemListObj[i];
-	                if (itemData2 == null)
+	                JsonData dropItemObj = itemListObj[i];
+	                if (dropItemObj == null)
 	                {
 	                    break;
 	                }
-					itemeffect.items[i].ID = (int)itemData2["itemID"];
-					itemeffect.items[i].num = (int)itemData2["num"];
+					itemeffect.items[i].ID = (int)dropItemObj["itemID"];
+					itemeffect.items[i].num = (int)dropItemObj["num"];
 					itemeffect.items[i].info = tbl.getItemInfo(itemeffect.items[i].ID);
 	            }
 			}
@@ -161,9 +156,8 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
 
     public IEnumerator UseItem(int id, OnCallBack callback)
     {
-        SaveGameData systemData = SaveData.Instance.getGameData();
-        SaveUserData userData_ = systemData.getUserData();
-		MainMenu mainMenu_ = GlobalRoot.Instance.getObject(GlobalObjectParam.eObject.MapMainUI).GetComponent<MainMenu>();
+        SaveUserData userData = SaveData.Instance.getGameData().getUserData();
+		MainMenu mainMenu = GlobalRoot.Instance.getObject(GlobalObjectParam.eObject.MapMainUI).GetComponent<MainMenu>();
 		GetTable();
 
 		ItemInfo.ItemData itemData = tbl.getItemInfo(id);
@@ -200,7 +194,7 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
             if (itemData.Stage > currStageNum)
             {
                 string tipContent = MessageResource.Instance.getMessage(1000107);
-                tipContent = MessageResource.Instance.castCtrlCode(tipContent,1,itemData.Stage.ToString());
+                tipContent = MessageResource.Instance.castCtrlCode(tipContent,CTRL_CODE.CASTING,itemData.Stage.ToString());
                 StartCoroutine(UIUtil.AutoInstance.moveTips(tipContent));
                 yield break;
             }
@@ -212,26 +206,26 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
                 JsonData privilegeObj = json["privilege"];
                 if (privilegeObj != null)
                 {
-                    switch (((int)privilegeObj))
+                    switch ((int)privilegeObj)
                     {
                         case (int)PrivilegeUtil.ePrivilegeType.DoubleCoin:
-                            SingletonMonoBehaviour<PrivilegeUtil>.Instance.SetDoubleCoin();
+                            PrivilegeUtil.Instance.SetDoubleCoin();
                             break;
                         
                         case (int)PrivilegeUtil.ePrivilegeType.BubblePlus:
-                            SingletonMonoBehaviour<PrivilegeUtil>.Instance.SetBubblePlus();
+                            PrivilegeUtil.Instance.SetBubblePlus();
                             break;
                         
                         case (int)PrivilegeUtil.ePrivilegeType.GiftBubble:
-                            SingletonMonoBehaviour<PrivilegeUtil>.Instance.SetGiftBubble();
+                            PrivilegeUtil.Instance.SetGiftBubble();
                             break;
                         
                         case (int)PrivilegeUtil.ePrivilegeType.ScorePlus:
-                            SingletonMonoBehaviour<PrivilegeUtil>.Instance.SetScorePlus();
+                            PrivilegeUtil.Instance.SetScorePlus();
                             break;
 
                         case (int)PrivilegeUtil.ePrivilegeType.SuperGuide:
-                            SingletonMonoBehaviour<PrivilegeUtil>.Instance.SetSuperGuide();
+                            PrivilegeUtil.Instance.SetSuperGuide();
                             break;
 
                         default:
@@ -253,7 +247,7 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
             // energy is zero or less.
             if (energyNum > 0)
             {
-				mainMenu_.getHeartMenu().addHeart(energyNum);
+				mainMenu.getHeartMenu().addHeart(energyNum);
 			}
 			else
 			{
@@ -261,17 +255,17 @@ public class ItemUtil : SingletonMonoBehaviour<ItemUtil>
 				JsonData itemListObj = json["dropItemList"];
 				for (int i = 0; i < itemListObj.Count; ++i)
 				{
-					JsonData itemData2 = itemListObj[i];
-					int itemID = (int)itemData2["itemID"];
-					int num = (int)itemData2["num"];
-					userData_.setItemNum(itemID, userData_.getItemNum(itemID) + num);
+					JsonData dropItemObj = itemListObj[i];
+					int itemID = (int)dropItemObj["itemID"];
+					int num = (int)dropItemObj["num"];
+					userData.setItemNum(itemID, userData.getItemNum(itemID) + num);
 				}
 			}
             // One unit is consumed, saved and shown before the callback runs, so the callback sees
             // the new state.
-            userData_.setItemNum(id, userData_.getItemNum(id) - 1);
-			userData_.save();
-			mainMenu_.update();
+            userData.setItemNum(id, userData.getItemNum(id) - 1);
+			userData.save();
+			mainMenu.update();
             
             if (callback != null)
             {
