@@ -20,9 +20,6 @@ public class UserinfoDataTable : MonoBehaviour{
 	private UserinfoTab info_;
 	public bool bLoaded_ = false;
 	
-	public UserinfoDataTable() {
-    }
-
 	public void load(){
 		// Loads the parameter file only once per component.
 		if(bLoaded_){
@@ -55,8 +52,8 @@ public class UserinfoDataTable : MonoBehaviour{
 	//获取所有icons
 	public List<Userinfo> getIcons(){
 		Userinfo info;
-		SortedList<int, Userinfo> Icons = new SortedList<int, Userinfo>();
-		SortedList<int, Userinfo>icons = new SortedList<int, Userinfo>();
+		SortedList<int, Userinfo> icons = new SortedList<int, Userinfo>();
+		SortedList<int, Userinfo> eventIcons = new SortedList<int, Userinfo>();
 		for (int i = 0; i < info_.Userinfos.Length; i++)
 		{
 			info = info_.Userinfos[i];
@@ -64,25 +61,25 @@ public class UserinfoDataTable : MonoBehaviour{
 			// prefix it again. Any url already containing "png" is left as it is.
 			if(info.url.Contains("png") ==  false)
 			{
-				info.url = WWWWrap.url_ + "" + info.url + ".png";
+				info.url = WWWWrap.url_ + info.url + ".png";
 			}
-			if(info.type==1)//icons
+			if(info.type==(int)eType.Icon)//icons
 			{
 				if(info.mark==(int)eMarkEvent.NOEventMark)
 				{
 					// SortedList.Add throws on a duplicate ID within the same group.
-					Icons.Add(info.ID,info);
+					icons.Add(info.ID,info);
 				}
 				else
 				{
-					icons.Add(info.ID,info);
+					eventIcons.Add(info.ID,info);
 				}
 			}
 		}
-		List<Userinfo> outIcons = new List<Userinfo>(Icons.Values);
-		List<Userinfo> outicons = new List<Userinfo>(icons.Values);
+		List<Userinfo> outIcons = new List<Userinfo>(icons.Values);
+		List<Userinfo> outEventIcons = new List<Userinfo>(eventIcons.Values);
 		// Regular entries come first by ID, then event entries (any mark other than 0) by ID.
-		outIcons.AddRange(outicons);
+		outIcons.AddRange(outEventIcons);
 		return outIcons;
 	}
 
@@ -144,15 +141,15 @@ public class UserinfoDataTable : MonoBehaviour{
 	public List<Userinfo> getFrames(){
 		Userinfo info;
 		SortedList<int, Userinfo> frames = new SortedList<int, Userinfo>();
-		SortedList<int, Userinfo> Frames = new SortedList<int, Userinfo>();
+		SortedList<int, Userinfo> eventFrames = new SortedList<int, Userinfo>();
 		for (int i = 0; i < info_.Userinfos.Length; i++)
 		{
 			info = info_.Userinfos[i];
 			if(info.url.Contains("png") ==  false)
 			{
-				info.url = WWWWrap.url_ + "" + info.url + ".png";
+				info.url = WWWWrap.url_ + info.url + ".png";
 			}
-			if(info.type==2)//frames
+			if(info.type==(int)eType.Frame)//frames
 			{
 				if(info.mark==(int)eMarkEvent.NOEventMark)
 				{
@@ -160,13 +157,13 @@ public class UserinfoDataTable : MonoBehaviour{
 				}
 				else
 				{
-					Frames.Add(info.ID,info);
+					eventFrames.Add(info.ID,info);
 				}
 			}
 		}
-		List<Userinfo> outframes = new List<Userinfo>(frames.Values);
-		List<Userinfo> outFrames = new List<Userinfo>(Frames.Values);
-		outframes.AddRange(outFrames);
-		return outframes;
+		List<Userinfo> outFrames = new List<Userinfo>(frames.Values);
+		List<Userinfo> outEventFrames = new List<Userinfo>(eventFrames.Values);
+		outFrames.AddRange(outEventFrames);
+		return outFrames;
 	}
 }
