@@ -155,12 +155,12 @@ public class MissionManager : MonoBehaviour
 				}
 
 				int todayClearCount = PreviewLabs.PlayerPrefs.GetInt (SaveKeys.StageDataClearCountToday);
-				DateTime lacalDate = PreviewLabs.PlayerPrefs.getDateTimeNow ();
+				DateTime nowDate = PreviewLabs.PlayerPrefs.getDateTimeNow ();
 				DateTime firstLoginDate = new DateTime (PreviewLabs.PlayerPrefs.GetLong (SaveKeys.UserFirstLoginTimeUtc), DateTimeKind.Utc);
 				bool isTodayMissionClear = PreviewLabs.PlayerPrefs.GetBool (SaveKeys.IsTodayNewbieMissionClear, false);
 				int newbieMissionIndex = PreviewLabs.PlayerPrefs.GetInt (SaveKeys.NewbieMissionClearCount);
 				// Compares calendar dates, not elapsed hours.
-				if ((lacalDate.Date - firstLoginDate.Date).Days < 7) { //七天以内创建的用户
+				if ((nowDate.Date - firstLoginDate.Date).Days < 7) { //七天以内创建的用户
 						if (!isTodayMissionClear) {//今日大礼包还没有领取
 								// Only Missions entries 0 to 6 are read here, one per newbie day,
 								// each compared with today's clear count.
@@ -186,9 +186,9 @@ public class MissionManager : MonoBehaviour
 		IEnumerator CheckFriendTaskIcon ()
 		{
 				if (bagMenu_ == null) {
-						GameObject MapMain2 = GlobalRoot.Instance.getObject (GlobalObjectParam.eObject.MapMainUI2);
-						if (MapMain2 != null) {
-								bagMenu_ = MapMain2.GetComponentInChildren<BagMenu> ();
+						GameObject mapMainUI2 = GlobalRoot.Instance.getObject (GlobalObjectParam.eObject.MapMainUI2);
+						if (mapMainUI2 != null) {
+								bagMenu_ = mapMainUI2.GetComponentInChildren<BagMenu> ();
 						}
 				}
 
